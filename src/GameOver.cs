@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameOver : MonoBehaviour
+{
+	public Text statPlayerLevel;
+	public Text statSpeedrunTimer;
+	public Text statTotalKills;
+	public Text statTotalHits;
+	public Text statTotalMinirls;
+	public Text StatTotalPowerups;
+
+	void Update ()
+	{
+		// Only the first Text field is checked; the other fields are used as if assigned.
+		if (statPlayerLevel != null)
+		{
+			// Seconds are rounded for display, so 59.6 shows as 60 before the manager rolls it
+			// over.
+			int seconds = (int)Mathf.Round(GameManager.instance.statSpeedrunTimerSeconds);
+
+			statPlayerLevel.text = GameManager.instance.playerLevel.ToString();
+			statSpeedrunTimer.text = GameManager.instance.statSpeedrunTimerHours.ToString("00") + ":" + GameManager.instance.statSpeedrunTimerMinutes.ToString("00") + ":" + seconds.ToString("00");
+			statTotalKills.text = GameManager.instance.statTotalKills.ToString();
+			statTotalHits.text = GameManager.instance.statTotalHits.ToString();
+			statTotalMinirls.text = GameManager.instance.statTotalMinirls.ToString();
+			StatTotalPowerups.text = GameManager.instance.StatTotalPowerups.ToString();
+		}
+	}
+}
