@@ -283,6 +283,7 @@ public static class Scene
     {
         var go = new GameObject(name, typeof(RectTransform)) { tag = tag };
         go.transform.SetParent(parent?.transform);
+        go.transform.localPosition = new Vector3(0f, 0f, 0f);
         return go;
     }
 

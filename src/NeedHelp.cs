@@ -8,8 +8,12 @@ public class NeedHelp : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		// Deactivates itself on its first Update, so the object is visible for at most one frame.
-		gameObject.SetActive(false);
+		// Starts the hint's timer once; the hint hides itself when it runs out.
+		if (!triggered)
+		{
+			triggered = true;
+			StartCoroutine(NeedHelpAnimation());
+		}
 	}
 
 	IEnumerator NeedHelpAnimation()
