@@ -24,7 +24,7 @@ public class AudioManager : MonoBehaviour {
 
     bool muteMusic = false;
     bool muteSfx = false;
-    int cacheIndex;
+    int cacheIndex = -2;
     int cacheWorld;
     float lowPitchRange = 0.9f;
     float highPitchRange = 1.1f;
@@ -53,7 +53,7 @@ public class AudioManager : MonoBehaviour {
 
     public void PlayMusic(int index) {
         // Replaying the index already playing is skipped so the song does not restart. cacheIndex
-        // starts at 0, so the first PlayMusic(0) is skipped too.
+        // starts at -2, an index nothing passes, so the first song always plays.
         if ( this.muteMusic != true && index != cacheIndex ){
             // Indices 1 to 5 are worlds, 0 is the main menu, and any other value selects the end
             // credits song.
@@ -139,11 +139,10 @@ public class AudioManager : MonoBehaviour {
                     break;
             }
 
-            // Pitch is randomized in 0.9 to 1.1, but it is applied to sfxHank, not to the chosen
-            // source.
+            // Pitch is randomized in 0.9 to 1.1 on the chosen source.
             if (randomizePitch == true) {
                 float randomPitch = UnityEngine.Random.Range(this.lowPitchRange, this.highPitchRange);
-                this.sfxHank.pitch = randomPitch;
+                sfxSource.pitch = randomPitch;
             }
 
             sfxSource.clip = clip;
