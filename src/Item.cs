@@ -153,7 +153,7 @@ public class Item : MonoBehaviour
 				MoveTowardsPoint moveScript = effectParticle.GetComponent<MoveTowardsPoint>();
 				moveScript.destinationPoint = enemy.transform.position;
 		    	Enemy enemyScript = enemy.GetComponent<Enemy>();
-				StartCoroutine(enemyScript.TriggerKillEffect());
+				enemyScript.StartCoroutine(enemyScript.TriggerKillEffect());
 				bombsRemaining += -1;
 			}
 			else

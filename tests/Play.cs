@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +40,4 @@ public abstract class Play
         Hero.transform.position = at;
         Hero.pos = at;
     }
-
-    protected static int Count(string name) => Engine.Objects.Count(o => o.name == name && o.activeInHierarchy);
 }
