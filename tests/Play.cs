@@ -40,4 +40,12 @@ public abstract class Play
         Hero.transform.position = at;
         Hero.pos = at;
     }
+
+    /// <summary>A boulder hits the player with 5 health left.</summary>
+    protected static void LastHit()
+    {
+        Manager.playerHealth = 5;
+        Spawn(Board.enemiesCave[1].enemyPrefab.GetComponent<SpawnProjectile>().projectilePrefab, HeroAt.x, HeroAt.y);
+        Run("wait 0.1");
+    }
 }
