@@ -69,8 +69,6 @@ public static class Scene
         gui.guiPlayerShields = Label("Shields", hud);
         gui.healthBar = Bar("HealthBar", hud);
         gui.minirlhBar = Bar("MinirlBar", hud);
-        gui.materialDefault = new Material { name = "Default" };
-        gui.materialShaderHit = new Material { name = "ShaderHit" };
         Label("PlayerLevel", hud);
         var touchControls = Node("TouchControls", hud);
         touchControls.AddComponent<MobileTouch>();
@@ -100,12 +98,6 @@ public static class Scene
         player.effectHeal = Effect("EffectHeal", go);
         player.effectFrozen = Effect("EffectFrozen", go);
         player.effectTeleport = FadingPrefab("TeleportEffect");
-        player.materialDefault = new Material { name = "Default" };
-        player.materialShaderHit = new Material { name = "ShaderHit" };
-        player.materialShaderRevive = new Material { name = "ShaderRevive" };
-        player.materialShaderLevelUp = new Material { name = "ShaderLevelUp" };
-        player.materialShaderHeal = new Material { name = "ShaderHeal" };
-        player.materialShaderFrozen = new Material { name = "ShaderFrozen" };
         player.hankSoundHappy = new[] { Clip("hankHappy") };
         player.hankSoundHurt = new[] { Clip("hankHurt") };
         player.hankSoundDeath = new[] { Clip("hankDeath") };

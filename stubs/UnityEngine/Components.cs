@@ -31,7 +31,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         /// <summary>The parameters set so far: bools, and triggers as true.</summary>
-        [NonSerialized] public readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
+        [NonSerialized] readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
 
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetTrigger(string name) => parameters[name] = true;
