@@ -281,9 +281,15 @@ public class BoardManager : MonoBehaviour {
     private void GeneratePathFindingGraph() {
         graph = new Node[mapSizeX, mapSizeY];
 
+        // Every node exists before any neighbour is linked.
         for (int x = 0; x < mapSizeX; x++) {
             for (int y = 0; y < mapSizeY; y++) {
                 graph[x, y] = new Node();
+            }
+        }
+
+        for (int x = 0; x < mapSizeX; x++) {
+            for (int y = 0; y < mapSizeY; y++) {
                 graph[x, y].x = x;
                 graph[x, y].y = y;
 

@@ -173,16 +173,15 @@ public class GameManager : MonoBehaviour
         if (gameSessionActive)
         {
 			statSpeedrunTimer += Time.deltaTime;
-			// Seconds roll into minutes only after passing 60, so a value just above 60 can show
-			// before resetting; the remainder past 60 is dropped rather than carried.
+			// Seconds roll into minutes on reaching 60; the remainder past 60 is carried.
 			statSpeedrunTimerSeconds += Time.deltaTime;
-			if (statSpeedrunTimerSeconds > 60)
+			if (statSpeedrunTimerSeconds >= 60)
 			{
 				statSpeedrunTimerMinutes++;
-				statSpeedrunTimerSeconds = 0;
+				statSpeedrunTimerSeconds -= 60;
 			}
 			// Same rollover rule for minutes into hours.
-			if (statSpeedrunTimerMinutes > 60)
+			if (statSpeedrunTimerMinutes >= 60)
 			{
 				statSpeedrunTimerHours++;
 				statSpeedrunTimerMinutes = 0;
@@ -308,9 +307,14 @@ public class GameManager : MonoBehaviour
 
 	public void TriggerMainMenu()
 	{
-		TriggerRestartGame();
+		// Ends the session without starting another, so no world transition plays over the logo:
+		// the session's menus are hidden, health is restored and scene 0 is reloaded.
+		showYouDiedMenu = false;
+		showEndCredits = false;
+		showTutorialMenu = false;
+		playerHealth = playerHealthBase;
+		SceneManager.LoadScene(0);
 		StartCoroutine(ShowStudioMainMenu());
-		// Cleared after the restart so the logo and menu show without the session timer running.
 		gameSessionActive = false;
 	}
 

@@ -15,9 +15,8 @@ public class GameOver : MonoBehaviour
 		// Only the first Text field is checked; the other fields are used as if assigned.
 		if (statPlayerLevel != null)
 		{
-			// Seconds are rounded for display, so 59.6 shows as 60 before the manager rolls it
-			// over.
-			int seconds = (int)Mathf.Round(GameManager.instance.statSpeedrunTimerSeconds);
+			// Whole seconds are shown, so the field stays within 0 to 59.
+			int seconds = (int)GameManager.instance.statSpeedrunTimerSeconds;
 
 			statPlayerLevel.text = GameManager.instance.playerLevel.ToString();
 			statSpeedrunTimer.text = GameManager.instance.statSpeedrunTimerHours.ToString("00") + ":" + GameManager.instance.statSpeedrunTimerMinutes.ToString("00") + ":" + seconds.ToString("00");

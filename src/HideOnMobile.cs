@@ -5,7 +5,8 @@ public class HideOnMobile : MonoBehaviour
 {
     void Awake()
     {
-        // Deactivates its object on load on every platform, with no platform check.
-        gameObject.SetActive(false);
+        // Deactivates its object on load on mobile platforms only.
+        if (Application.isMobilePlatform)
+            gameObject.SetActive(false);
     }
 }

@@ -43,14 +43,11 @@ public class Item : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-		if (!itemPickedUp)
+		if (!itemPickedUp && other.gameObject.CompareTag("Player"))
 		{
-	        // Set before the tag check, so any first contact, even from a non-player, uses up the
-	        // item and starts the fade.
+	        // Only the player's first contact uses up the item and starts the fade.
 	        itemPickedUp = true;
-
-	        if(other.gameObject.CompareTag("Player"))   
-	            CollidePlayer(other);
+	        CollidePlayer(other);
 	    }
     }
 

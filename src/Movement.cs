@@ -61,9 +61,9 @@ public class Movement : MonoBehaviour
     }
 
     public void MoveRandomPosition() {
-        // Passes false to SelectRandomGridPosition and does not reset pos, so a subclass still
-        // holding the old target keeps walking toward it.
-        Vector3 pos = boardScript.SelectRandomGridPosition(false);
+        // Passes false to SelectRandomGridPosition; pos is reset too, so a subclass does not walk
+        // back toward the old target.
+        pos = boardScript.SelectRandomGridPosition(false);
         transform.position = pos;
     }
 

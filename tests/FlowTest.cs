@@ -111,8 +111,8 @@ public class FlowTest : Play
         StartPlaying();
         LastHit();
         Run("wait 2");
-        Assert.Contains("showing: StudioLogoCanvas", Run("click menu"));
-        Assert.Contains("showing: MainMenuCanvas", Run("wait 3.5"));
+        Assert.Contains("showing: StudioLogoCanvas, GuiCoreCanvas", Run("click menu"));
+        Assert.Contains("showing: MainMenuCanvas, GuiCoreCanvas", Run("wait 3.5"));
         Assert.False(Manager.gameSessionActive);
         Run("click quit");
         Assert.True(Engine.QuitRequested);

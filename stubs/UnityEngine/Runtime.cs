@@ -25,6 +25,9 @@ namespace UnityEngine
     public static class Application
     {
         public static void Quit() => Engine.QuitRequested = true;
+
+        // The host runs on a desktop.
+        public static bool isMobilePlatform => false;
     }
 
     public static class Handheld
