@@ -372,7 +372,7 @@ public class BoardManager : MonoBehaviour {
         }
 
         // The exit button sits at a fixed corner-side tile, just inside the border.
-        var exitInstance = Instantiate(exitButton, new Vector3((float)(mapSizeX - 2), (float)(mapSizeY - 2), 0f), Quaternion.identity) as GameObject;
+        var exitInstance = Instantiate(exitButton, new Vector3(mapSizeX - 2, mapSizeY - 2, 0f), Quaternion.identity) as GameObject;
         exitInstance.transform.SetParent(boardHolder);
     }
 
@@ -384,16 +384,16 @@ public class BoardManager : MonoBehaviour {
         Vector3 spawnPosition;
         switch(Random.Range(0, 4)) {
             case 0:
-                spawnPosition = new Vector3((float)Random.Range(1, (int)(this.mapSizeX - 2)), 1f, 0f);
+                spawnPosition = new Vector3(Random.Range(1, this.mapSizeX - 2), 1f, 0f);
                 break;
             case 1:
-                spawnPosition = new Vector3(1f, (float)Random.Range(1, (int)(this.mapSizeY - 2)), 0f);
+                spawnPosition = new Vector3(1f, Random.Range(1, this.mapSizeY - 2), 0f);
                 break;
             case 2:
-                spawnPosition = new Vector3((float)(this.mapSizeX - 2), (float)Random.Range(1, (int)(this.mapSizeY - 3)), 0f);
+                spawnPosition = new Vector3(this.mapSizeX - 2, Random.Range(1, this.mapSizeY - 3), 0f);
                 break;
             default:
-                spawnPosition = new Vector3((float)Random.Range(1, (int)(this.mapSizeX - 3)), (float)(this.mapSizeY - 2), 0f);
+                spawnPosition = new Vector3(Random.Range(1, this.mapSizeX - 3), this.mapSizeY - 2, 0f);
                 break;
         }
 
