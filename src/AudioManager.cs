@@ -100,10 +100,9 @@ public class AudioManager : MonoBehaviour {
         }
         if (world != this.cacheWorld) {
             musicSource.Pause();
-            AudioSource sfxSource = sfxHank;
-            sfxSource.clip = soundWorldTransition;
-            sfxSource.pitch = 1f;
-            sfxSource.Play();
+            sfxHank.clip = soundWorldTransition;
+            sfxHank.pitch = 1f;
+            sfxHank.Play();
             yield return new WaitForSeconds(GameManager.instance.worldTransitionDelay);
             // World -1 keeps the music paused after the transition sound.
             if (world != -1) {
@@ -113,12 +112,12 @@ public class AudioManager : MonoBehaviour {
         }
     }
 
-    public void PlaySingle(bool randomizePitch, AudioClip clip, int playerId) {
+    public void PlaySingle(bool randomizePitch, AudioClip clip, int channel) {
         if (this.muteSfx == false) {
             AudioSource sfxSource;
             // Channel indices: 0 enemy, 1 enemy poof, 2 projectile, 3 the sfxHank source, 4
             // status; unknown values fall back to the enemy source.
-            switch(playerId){
+            switch(channel){
                 case 0 :
                     sfxSource = sfxEnemySource;
                     break;
