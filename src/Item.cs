@@ -151,7 +151,7 @@ public class Item : MonoBehaviour
 				moveScript.destinationPoint = enemy.transform.position;
 		    	Enemy enemyScript = enemy.GetComponent<Enemy>();
 				enemyScript.StartCoroutine(enemyScript.TriggerKillEffect());
-				bombsRemaining += -1;
+				bombsRemaining--;
 			}
 			else
 				break;
